@@ -859,8 +859,8 @@ namespace CalveRix.Erp.Processor
         private List<FtpFileInfo> GetFtpFileInfo(string value)
         {
             List<FtpFileInfo> ftpFiles = new List<FtpFileInfo>();
-            // The list is written with AppendLine, so lines end in "\r\n". Splitting on '\r'
-            // leaves a leading '\n' on each following line, which the Trim calls remove.
+            // SetFtpFileInfo ends each line with "\r\n". Splitting on '\r' leaves a leading '\n'
+            // on each following line, which the Trim calls remove.
             string[] lines = value.Split('\r');
 
             foreach (var line in lines)
@@ -896,7 +896,7 @@ namespace CalveRix.Erp.Processor
         /// Parses the list of FtpFileinfo to a string
         /// </summary>
         /// <param name="value">The list of FtpFileinfo</param>
-        /// <returns>a string with new line (\n) seperated</returns>
+        /// <returns>a string with new line (\r\n) seperated</returns>
         private string SetFtpFileInfo(List<FtpFileInfo> value)
         {
             StringBuilder sb = new StringBuilder();
@@ -905,7 +905,7 @@ namespace CalveRix.Erp.Processor
             {
                 // This writes one name;size line per file, in list order. Files uploaded in this
                 // run come after the entries read from the server.
-                sb.AppendLine(string.Format("{0};{1}", item.Name, item.Size));
+                sb.Append(string.Format("{0};{1}", item.Name, item.Size)).Append("\r\n");
             }
 
             return sb.ToString();
