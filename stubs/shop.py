@@ -80,8 +80,6 @@ class Shop(BaseHTTPRequestHandler):
     def do_POST(self):
         try:
             operation = self.headers.get("SOAPAction", "").strip('"').rsplit("/", 1)[-1]
-            if operation not in TABLES:
-                raise ValueError("unknown operation %r" % operation)
             envelope = ET.fromstring(self.rfile.read(int(self.headers["Content-Length"])))
             arguments = {local(e.tag): e for e in envelope.find("{%s}Body" % SOAP)[0]}
             webshop = int(arguments["webshopId"].text)
