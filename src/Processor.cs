@@ -846,7 +846,10 @@ namespace CalveRix.Erp.Processor
 
             bitmap.Save(m, System.Drawing.Imaging.ImageFormat.Jpeg);
 
+            g.Dispose();
+            bitmap.Dispose();
             photo.Dispose();
+            stream.Dispose();
 
             return m.ToArray();
         }

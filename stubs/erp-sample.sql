@@ -4,9 +4,9 @@ INSERT INTO ArticleGroupDescription VALUES (10, 'n', 'Handschoenen'), (10, 'd', 
 INSERT INTO Article VALUES (1001, 'GLOVE-01'), (1002, 'SHOE-02');
 INSERT INTO ArticleGroupArticle VALUES (10, 1001), (20, 1002);
 INSERT INTO ArticleDescription VALUES
-    (1001, 'n', 'Werkhandschoen van leder', 'Leder'),
-    (1001, 'd', 'Arbeitshandschuh, Größe 10', 'Leder'),
-    (1002, 'f', 'Chaussure de sécurité', NULL);
+    (1001, 'n', 'Werkhandschoen van leder', 'Werkhandschoen', 'Leder'),
+    (1001, 'd', 'Arbeitshandschuh, Größe 10', 'Arbeitshandschuh', 'Leder'),
+    (1002, 'f', 'Chaussure de sécurité', 'Chaussure', NULL);
 INSERT INTO ArticleComposition VALUES (1001, '100% leather');
 INSERT INTO ArticleSize VALUES (1001, '10'), (1002, '42');
 INSERT INTO ArticleNorm VALUES (1001, 'e', 'EN 388');

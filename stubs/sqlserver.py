@@ -21,7 +21,7 @@ CREATE TABLE ArticleGroup (B2bgroupID INTEGER);
 CREATE TABLE ArticleGroupDescription (B2bgroupID INTEGER, LanguageCode TEXT, Description TEXT);
 CREATE TABLE Article (ArticleID INTEGER, ArticleCD TEXT);
 CREATE TABLE ArticleGroupArticle (B2bgroupID INTEGER, ArticleID INTEGER);
-CREATE TABLE ArticleDescription (ArticleID INTEGER, LanguageCode TEXT, Description TEXT, SubTitle TEXT);
+CREATE TABLE ArticleDescription (ArticleID INTEGER, LanguageCode TEXT, Description TEXT, Title TEXT, SubTitle TEXT);
 CREATE TABLE ArticleComposition (ArticleID INTEGER, Description TEXT);
 CREATE TABLE ArticleSize (ArticleID INTEGER, Description TEXT);
 CREATE TABLE ArticleNorm (ArticleID INTEGER, LanguageCode TEXT, Description TEXT);
@@ -37,8 +37,7 @@ PROCEDURES = {
         "SELECT ArticleID, ArticleCD FROM Article ORDER BY rowid",
         "SELECT B2bgroupID, ArticleID FROM ArticleGroupArticle ORDER BY rowid",
         "SELECT ArticleID AS Id, Description FROM ArticleComposition ORDER BY rowid",
-        "SELECT d.ArticleID AS Id, d.LanguageCode, d.Description, a.ArticleCD, d.SubTitle"
-        " FROM ArticleDescription d LEFT JOIN Article a ON a.ArticleID = d.ArticleID ORDER BY d.rowid",
+        "SELECT ArticleID AS Id, LanguageCode, Description, Title, SubTitle FROM ArticleDescription ORDER BY rowid",
         "SELECT ArticleID AS Id, Description FROM ArticleSize ORDER BY rowid",
         "SELECT ArticleID AS Id, LanguageCode, Description FROM ArticleNorm ORDER BY rowid",
         "SELECT ArticleID AS Id, LanguageCode, Description FROM ArticleScope ORDER BY rowid",

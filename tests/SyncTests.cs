@@ -16,8 +16,8 @@ namespace CalveRix.Erp.Processor.Tests
             INSERT INTO Article VALUES (1001, 'GLOVE-01'), (1002, 'SHOE-02');
             INSERT INTO ArticleGroupArticle VALUES (20, 1002), (10, 1001);
             INSERT INTO ArticleComposition VALUES (1001, 'Leather'), (1002, 'Rubber');
-            INSERT INTO ArticleDescription VALUES (1001, 'd', 'Arbeitshandschuh, Größe 10', 'Leder'),
-                (1002, 'f', 'Chaussure', NULL);
+            INSERT INTO ArticleDescription VALUES (1001, 'd', 'Arbeitshandschuh, Größe 10', 'Handschuh', 'Leder'),
+                (1002, 'f', 'Chaussure', 'Sécurité', NULL);
             INSERT INTO ArticleSize VALUES (1001, '10'), (1002, '42');
             INSERT INTO ArticleNorm VALUES (1001, 'e', 'EN 388'), (1002, 'n', 'EN 20345');
             INSERT INTO ArticleScope VALUES (1001, 'n', 'Bouw'), (1002, 'd', 'Bau');";
@@ -56,7 +56,7 @@ namespace CalveRix.Erp.Processor.Tests
                     new[] { "20|1002|0", "10|1001|1" },
                     run.ShopRows("ProductgroupProduct", "ProductgroupCode", "ProductCode", "Sequence"));
                 Assert.Equal(
-                    new[] { "1001|DE|GLOVE-01|Leder|Arbeitshandschuh, Größe 10", "1002|FR|SHOE-02|null|Chaussure" },
+                    new[] { "1001|DE|Handschuh|Leder|Arbeitshandschuh, Größe 10", "1002|FR|Sécurité|null|Chaussure" },
                     run.ShopRows("ProductDescription", "ProductCode", "LanguageCode", "Title", "ShortDescription", "Description"));
                 Assert.Equal(
                     new[] { "COMPOSITION|1001|0|Leather", "COMPOSITION|1002|0|Rubber", "SIZE|1001|0|10", "SIZE|1002|0|42" },
@@ -74,8 +74,8 @@ namespace CalveRix.Erp.Processor.Tests
             {
                 run.StartSqlServer(@"
                     INSERT INTO Article VALUES (NULL, 'NO-ID'), (7, 'SEVEN');
-                    INSERT INTO ArticleDescription VALUES (7, 'N', 'a', 's'), (7, 'D', 'b', 's'), (7, 'e', 'c', 's'),
-                        (7, 'F', 'd', 's'), (7, 'PL', 'e', 's'), (7, 'x', 'f', 's');");
+                    INSERT INTO ArticleDescription VALUES (7, 'N', 'a', 't', 's'), (7, 'D', 'b', 't', 's'), (7, 'e', 'c', 't', 's'),
+                        (7, 'F', 'd', 't', 's'), (7, 'PL', 'e', 't', 's'), (7, 'x', 'f', 't', 's');");
                 run.StartShop();
 
                 run.Processor.ProcessProducts();

@@ -111,7 +111,7 @@ namespace CalveRix.Erp.Processor.Dal
 		
         /// <summary>
         /// The connection is new, so it is always opened here and the reader gets CloseConnection.
-        /// Closing the reader is the only thing that closes the connection.
+        /// Closing the reader closes the connection; if the call fails, it is closed here.
         /// </summary>
         public SqlDataReader ExecuteReader()
         {
@@ -142,24 +142,32 @@ namespace CalveRix.Erp.Processor.Dal
             }
 
             SqlDataReader dr;
-            if (isOpened)
-                dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            else
-                dr = cmd.ExecuteReader(CommandBehavior.Default);
+            try
+            {
+                if (isOpened)
+                    dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                else
+                    dr = cmd.ExecuteReader(CommandBehavior.Default);
 
-            // Output values stay unset until the reader is closed, so the values stored here come
-            // from before the results were read. Calling any Execute method twice on one instance
-            // throws on the duplicate Hashtable key.
-            foreach (SqlParameter sp in cmd.Parameters)
-                if (sp.Direction == ParameterDirection.InputOutput || sp.Direction == ParameterDirection.Output)
-                    this.OutputParameters.Add(sp.ParameterName, sp.Value);
+                // Output values stay unset until the reader is closed, so the values stored here come
+                // from before the results were read. Calling any Execute method twice on one instance
+                // throws on the duplicate Hashtable key.
+                foreach (SqlParameter sp in cmd.Parameters)
+                    if (sp.Direction == ParameterDirection.InputOutput || sp.Direction == ParameterDirection.Output)
+                        this.OutputParameters.Add(sp.ParameterName, sp.Value);
+            }
+            catch
+            {
+                conn.Close();
+                throw;
+            }
 
             return dr;
         }
 
 		/// <summary>
 		/// Returns the first column of the first row, or null if there are no rows. The connection
-		/// is left open if the call throws.
+		/// is closed, also if the call throws.
 		/// </summary>
 		public object ExecuteScalar()
         {
@@ -180,8 +188,15 @@ namespace CalveRix.Erp.Processor.Dal
             cmd.Parameters.Add(new SqlParameter("@@nvErrorMessage", SqlDbType.NVarChar, 2048));
             cmd.Parameters["@@nvErrorMessage"].Direction = ParameterDirection.Output;
 
-            object result = cmd.ExecuteScalar();
-            conn.Close();
+            object result;
+            try
+            {
+                result = cmd.ExecuteScalar();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return result;
         }
@@ -208,13 +223,18 @@ namespace CalveRix.Erp.Processor.Dal
             cmd.Parameters.Add(new SqlParameter("@@nvErrorMessage", SqlDbType.NVarChar, 2048));
             cmd.Parameters["@@nvErrorMessage"].Direction = ParameterDirection.Output;
 
-            int result = cmd.ExecuteNonQuery();
+            try
+            {
+                int result = cmd.ExecuteNonQuery();
 
-            foreach (SqlParameter sp in cmd.Parameters)
-                if (sp.Direction == ParameterDirection.InputOutput || sp.Direction == ParameterDirection.Output)
-                    this.OutputParameters.Add(sp.ParameterName, sp.Value);
-
-            conn.Close();
+                foreach (SqlParameter sp in cmd.Parameters)
+                    if (sp.Direction == ParameterDirection.InputOutput || sp.Direction == ParameterDirection.Output)
+                        this.OutputParameters.Add(sp.ParameterName, sp.Value);
+            }
+            finally
+            {
+                conn.Close();
+            }
 
         }
 		

@@ -63,13 +63,12 @@ namespace CalveRix.Erp.Processor.Domain
             this.ProductId = this.CheckDrValue<int>(reader["Id"]);
             this.LanguageCode = this.CheckDrValue<string>(reader["LanguageCode"]);
             this.Description = this.CheckDrValue<string>(reader["Description"]);
-            // Title is read from the ArticleCD column.
-            this.Title = this.CheckDrValue<string>(reader["ArticleCD"]);
+            this.Title = this.CheckDrValue<string>(reader["Title"]);
             this.SubTitle = this.CheckDrValue<string>(reader["SubTitle"]);
 
-            // A NULL LanguageCode becomes null through CheckDrValue, and ToLowerInvariant then
-            // throws. Codes other than n, d, e and f, in either case, are kept as read.
-            switch (LanguageCode.ToLowerInvariant())
+            // A NULL LanguageCode stays null. Codes other than n, d, e and f, in either case, are
+            // kept as read.
+            switch (LanguageCode?.ToLowerInvariant())
             {
                 case "n":
                     this.LanguageCode = "NL";
