@@ -39,26 +39,19 @@ namespace CalveRix.Erp.Processor.Utils
         /// <returns></returns>
         public bool DeleteFile(string folder, string filename)
         {
-            var sign = "{0}/{1}/{2}";
-            var server = this.Server;
-            var username = this.Username;
-            var password = this.Password;
-            var uri = string.Format(sign, server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
+            var uri = string.Format("{0}/{1}/{2}", this.Server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
 
 
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(uri);
             ftpRequest.Method = WebRequestMethods.Ftp.DeleteFile;
-            ftpRequest.Credentials = new NetworkCredential(username, password);
+            ftpRequest.Credentials = new NetworkCredential(this.Username, this.Password);
 
             // Errors from the server are not caught here, so a missing file throws WebException
             // instead of returning false.
-            FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
-
-            using (response)
+            using (FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse())
             {
                 // True for CommandOK, ClosingData or FileActionOK; any other status returns false.
-                bool isok = !(response.StatusCode != FtpStatusCode.CommandOK && response.StatusCode != FtpStatusCode.ClosingData) || response.StatusCode == FtpStatusCode.FileActionOK;
-                return isok;
+                return response.StatusCode == FtpStatusCode.CommandOK || response.StatusCode == FtpStatusCode.ClosingData || response.StatusCode == FtpStatusCode.FileActionOK;
             }
         }
 
@@ -75,16 +68,12 @@ namespace CalveRix.Erp.Processor.Utils
             // false, so callers lose the cause.
             try
             {
-                var sign = "{0}/{1}/{2}";
-                var server = this.Server;
-                var username = this.Username;
-                var password = this.Password;
-                var uri = string.Format(sign, server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
+                var uri = string.Format("{0}/{1}/{2}", this.Server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
 
                 FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(uri);
                 ftpRequest.UseBinary = true;
                 ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
-                ftpRequest.Credentials = new NetworkCredential(username, password);
+                ftpRequest.Credentials = new NetworkCredential(this.Username, this.Password);
 
                 FileInfo file = new FileInfo(fileAndPath);
 
@@ -113,9 +102,7 @@ namespace CalveRix.Erp.Processor.Utils
 
                 // The response is only requested after the request stream is closed, because the
                 // upload is not finished until then.
-                FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
-
-                using (response)
+                using (FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse())
                 {
                     // FileActionOK is not accepted here, unlike DeleteFile, so a server that
                     // reports it makes the upload return false.
@@ -138,26 +125,20 @@ namespace CalveRix.Erp.Processor.Utils
         {
             string str = string.Empty;
 
-            var sign = "{0}/{1}/{2}";
-            var server = this.Server;
-            var username = this.Username;
-            var password = this.Password;
-            var uri = string.Format(sign, server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
+            var uri = string.Format("{0}/{1}/{2}", this.Server, folder.Replace('\\', '/').TrimStart('/').TrimEnd('/'), filename.TrimStart('/'));
 
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(uri);
             ftpRequest.UseBinary = true;
             ftpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
-            ftpRequest.Credentials = new NetworkCredential(username, password);
+            ftpRequest.Credentials = new NetworkCredential(this.Username, this.Password);
 
             // Unlike UploadFile, WebException from a missing file or bad login reaches the caller.
-            FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
-
-            using (response)
+            using (FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse())
             {
-                Stream reader = response.GetResponseStream();
+                Stream responseStream = response.GetResponseStream();
                 // Uses the StreamReader default encoding, UTF-8 with byte-order-mark detection, so
                 // files in other encodings may be misread.
-                StreamReader sr = new StreamReader(reader);
+                StreamReader sr = new StreamReader(responseStream);
                 str = sr.ReadToEnd();
                 sr.Close();
             }
