@@ -376,14 +376,14 @@ namespace CalveRix.Erp.Processor
                 Settings.ConfigSettings.FtpPassword); 
             
             //Get files on ftp server
-            string ftparray = ftp
+            string uploadedFilesContents = ftp
                 .DownloadFileToString(
                 Settings.ConfigSettings.FtpFolder, 
                 "uploadedfiles.txt");
 
             // To save time i created a class that makes it more efficient to search for
             // already uploaded images
-            List<FtpFileInfo> ftpFiles = this.GetFtpFileInfo(ftparray);
+            List<FtpFileInfo> ftpFiles = this.GetFtpFileInfo(uploadedFilesContents);
 
             // Every file in the destination folder is a candidate for upload, not only the ones
             // resized in this run.
@@ -392,10 +392,8 @@ namespace CalveRix.Erp.Processor
 
             foreach (var file in files)
             {
-                var filename = file;
-
-                FileInfo src = new FileInfo(filename);
-                string fileName = Path.GetFileName(filename);
+                FileInfo src = new FileInfo(file);
+                string fileName = Path.GetFileName(file);
                 long fileSize = src.Length;
 
                 // A match needs both the same name and the same byte size. A file whose size has
@@ -413,11 +411,11 @@ namespace CalveRix.Erp.Processor
                             "upload file: {0}, filename: {1}, item: {2}",
                             Settings.ConfigSettings.FtpFolder,
                             fileName,
-                            filename));
+                            file));
 
                     // upload file                    
                     if (false == ftp.UploadFile(
-                            Settings.ConfigSettings.FtpFolder, fileName, filename))
+                            Settings.ConfigSettings.FtpFolder, fileName, file))
                     {
                         this.log.Info("could not upload file");
                     }
@@ -447,20 +445,20 @@ namespace CalveRix.Erp.Processor
 
             // The list is written to a local file in the working directory because UploadFile
             // takes a local path. The file is deleted again after the upload.
-            string files2upload = Path.Combine(
+            string uploadedFilesPath = Path.Combine(
                 Environment.CurrentDirectory,
                 "uploadedfiles.txt");
 
             // Each line has the form name;size, the same form that GetFtpFileInfo reads back on
             // the next run.
-            File.WriteAllText(files2upload, contents);
+            File.WriteAllText(uploadedFilesPath, contents);
 
             ftp.UploadFile(
                 Settings.ConfigSettings.FtpFolder, 
                 "uploadedfiles.txt", 
-                files2upload);
+                uploadedFilesPath);
 
-            File.Delete(files2upload);
+            File.Delete(uploadedFilesPath);
         }
 
         /// <summary>
@@ -879,14 +877,14 @@ namespace CalveRix.Erp.Processor
                     // file will be uploaded again.
                     var size = lineArray[1].Trim('\n');
 
-                    long tmp = 0;
+                    long fileSize = 0;
 
-                    if (long.TryParse(size, out tmp))
+                    if (long.TryParse(size, out fileSize))
                     {
                         ftpFiles.Add(new FtpFileInfo()
                             {
                                 Name = name,
-                                Size = tmp,
+                                Size = fileSize,
                             });
                     }
                 }
