@@ -13,7 +13,7 @@ namespace CalveRix.Erp.Processor.Domain
         private string _PropertyCode;
         private int _EntityId;
         private int _EntityType;
-        private int _NumbericValue;
+        private int _NumericValue;
         private decimal _DecimalValue;
         private bool _BoolValue;
         private DateTime _DateTimeValue;
@@ -38,10 +38,10 @@ namespace CalveRix.Erp.Processor.Domain
             set { this._EntityType  = value; }
         }
 
-        public int NumbericValue
+        public int NumericValue
         {
-            get { return (this._NumbericValue); }
-            set { this._NumbericValue  = value; }
+            get { return (this._NumericValue); }
+            set { this._NumericValue  = value; }
         }
 
         public decimal DecimalValue
