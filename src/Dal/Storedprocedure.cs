@@ -225,7 +225,7 @@ namespace CalveRix.Erp.Processor.Dal
 
             try
             {
-                int result = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
 
                 foreach (SqlParameter sp in cmd.Parameters)
                     if (sp.Direction == ParameterDirection.InputOutput || sp.Direction == ParameterDirection.Output)

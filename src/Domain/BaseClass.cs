@@ -37,7 +37,7 @@ namespace CalveRix.Erp.Processor.Domain
                 {
                     return (T)Convert.ChangeType(value, typeof(T));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     return default(T);
                 }
