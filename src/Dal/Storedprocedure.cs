@@ -188,17 +188,14 @@ namespace CalveRix.Erp.Processor.Dal
             cmd.Parameters.Add(new SqlParameter("@@nvErrorMessage", SqlDbType.NVarChar, 2048));
             cmd.Parameters["@@nvErrorMessage"].Direction = ParameterDirection.Output;
 
-            object result;
             try
             {
-                result = cmd.ExecuteScalar();
+                return cmd.ExecuteScalar();
             }
             finally
             {
                 conn.Close();
             }
-
-            return result;
         }
 		/// <summary>
 		/// Output parameters are copied into OutputParameters after the call. The same
